@@ -55,6 +55,7 @@ namespace EmailSignatures.Tests
 			Assert.Equal(3, (await users.GetUsersAsync(null, None)).Count);
 			var found = (await users.GetUsersAsync("Ann Archer", None)).Single();
 			Assert.Equal(("u-ann", "ann@contoso.example"), (found.ObjectID, found.PrimaryEmailAddress));
+			Assert.Empty(await users.GetUsersAsync("Ann&Bob", None));
 
 			var bob = await users.GetUserAsync("bob@contoso.example", None);
 			Assert.Equal(("Bob Baker", "Engineer"), (bob.DisplayName, bob.JobTitle));
