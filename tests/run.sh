@@ -5,12 +5,13 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build EmailSignatures.slnx
 
-export STUB_URL="http://127.0.0.1:${STUB_PORT:-5080}/"
+port="${STUB_PORT:-5080}"
+export STUB_URL="http://127.0.0.1:$port/"
 dotnet run --no-build --project stubs/EmailSignaturesServiceStub -- --urls "$STUB_URL" > stub.log 2>&1 &
 stub=$!
 trap 'kill $stub 2>/dev/null || true' EXIT
 for i in $(seq 1 60); do
-    curl -s -o /dev/null "$STUB_URL" && break
+    (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
     sleep 0.5
 done
 
