@@ -42,7 +42,8 @@ string BaseUrl(HttpRequest req) => $"{req.Scheme}://{req.Host}{req.PathBase}/";
 string Md5(byte[] bytes) => Convert.ToBase64String(MD5.HashData(bytes));
 JsonObject PropertiesOf(RulesSlot slot) => new() { ["LastModificationTime"] = slot.Time, ["LastModificationUser"] = slot.User, ["RulesHash"] = slot.Hash };
 
-// Sign-in stand-in: every route needs a bearer token naming a user of the data.
+// Sign-in stand-in: every route needs a bearer token naming a user of the data. Failures answer
+// JSON with Message and ExceptionMessage.
 app.Use(async (ctx, next) =>
 {
     string strAuth = ctx.Request.Headers.Authorization.ToString();
@@ -53,7 +54,14 @@ app.Use(async (ctx, next) =>
         return;
     }
     ctx.Items["user"] = user;
-    await next();
+    try
+    {
+        await next();
+    }
+    catch (Exception e) when (!ctx.Response.HasStarted)
+    {
+        await Error(500, "The request failed.", e.Message).ExecuteAsync(ctx);
+    }
 });
 
 // Central web API.
