@@ -154,8 +154,9 @@ foreach (var slotName in rules.Keys.ToList())
             if (parts.Any(p => p == null))
                 return Error(400, "The block list names a block that was not uploaded.");
             byte[] payload = parts.SelectMany(p => p!).ToArray();
-            if (Md5(payload) != hash)
-                return Error(400, "The payload does not match its hash.", $"Expected '{hash}', computed '{Md5(payload)}'.");
+            string strComputed = Md5(payload);
+            if (strComputed != hash)
+                return Error(400, "The payload does not match its hash.", $"Expected '{hash}', computed '{strComputed}'.");
             var slot = rules[slotName];
             (slot.Payload, slot.Time, slot.User, slot.Hash) = (Encoding.UTF8.GetString(payload), DateTimeOffset.UtcNow, Text(Caller(ctx), "Mail"), hash);
             return Results.Json(PropertiesOf(slot));
