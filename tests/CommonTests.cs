@@ -55,8 +55,14 @@ namespace EmailSignatures.Tests
 			action.SetNewIDAfterClone("clone-1");
 			Assert.Equal("clone-1", action.ID);
 
-			// Stored without keywords: the list is made anew after loading.
+			// Saved and loaded again, the action keeps its ID.
 			var serializer = new DataContractSerializer(typeof(ActionRemoveKeyword));
+			var stream = new MemoryStream();
+			serializer.WriteObject(stream, action);
+			stream.Position = 0;
+			Assert.Equal("clone-1", ((ActionRemoveKeyword)serializer.ReadObject(stream)).ID);
+
+			// Stored without keywords: the list is made anew after loading.
 			var loaded = (ActionRemoveKeyword)serializer.ReadObject(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
 				"<ActionRemoveKeyword xmlns=\"http://www.calnelia.com\" />")));
 			Assert.Equal("", loaded.Description[1].Text);

@@ -7,14 +7,15 @@ using System.Text;
 namespace EmailSignatures.Common
 {
 	/// <summary>
-	/// Rule action that removes listed keywords; its ID stays stable across serialization only via
-	/// SetNewIDAfterClone.
+	/// Rule action that removes listed keywords; its ID is kept across serialization and changes only
+	/// through SetNewIDAfterClone.
 	/// </summary>
 	[DataContractAttribute(Namespace = "http://www.calnelia.com")]
 	public class ActionRemoveKeyword : IRuleActionDesc, IDirtyIndicatorHost
 	{
 		#region Private fields.
 
+		[DataMember(Name = "ID")]
 		private string m_strID = Guid.NewGuid().ToString();
 
 		/// <summary>
