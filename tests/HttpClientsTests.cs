@@ -17,7 +17,9 @@ namespace EmailSignatures.Tests
 	{
 		private class EchoClient : WebApiClientBase
 		{
+			public EchoClient(string strUrl) : base(strUrl) {}
 			public EchoClient(string strUrl, HttpClientHandleFactoryConfig config) : base(strUrl, config) {}
+			public EchoClient(string strUrl, IHttpClientHandleFactory factory) : base(strUrl, factory) {}
 			public EchoClient(string strUrl, string strFunctionKey) : base(strUrl, new HttpClientHandleFactoryAzureFunctions(strFunctionKey)) {}
 		}
 
@@ -29,6 +31,23 @@ namespace EmailSignatures.Tests
 		private class Client2 : WebApiClientBase2
 		{
 			public Client2(HttpClient httpClient, string strUrl) : base(httpClient, strUrl, () => Task.FromResult("tok2")) {}
+		}
+
+		/// <summary>
+		/// Hands out itself as the handle of a plain HttpClient and tells whether it was disposed.
+		/// </summary>
+		private class TrackingFactory : IHttpClientHandleFactory, IHttpClientHandle
+		{
+			public HttpClient HttpClient { get; } = new HttpClient();
+			public bool Disposed { get; private set; }
+
+			public Task<IHttpClientHandle> CreateHttpClient(string strWebApiBaseUrl)
+			{
+				HttpClient.BaseAddress = new Uri(strWebApiBaseUrl);
+				return Task.FromResult<IHttpClientHandle>(this);
+			}
+
+			public void Dispose() => Disposed = true;
 		}
 
 		private static readonly CancellationToken None = CancellationToken.None;
@@ -69,6 +88,12 @@ namespace EmailSignatures.Tests
 				var posted = await client.PostStreamAsync<string>("api/files/b", new MemoryStream(Encoding.UTF8.GetBytes("\"x\"")), None);
 				Assert.Contains("name=file", posted);
 				Assert.Contains("\"x\"", posted);
+
+				// A failed read throws and releases the handle it took.
+				var factory = new TrackingFactory();
+				listener.Reply = echo => (500, "");
+				await Assert.ThrowsAsync<WebApiClientException>(() => new EchoClient(listener.Url, factory).GetStreamAsync("api/files/c", None));
+				Assert.True(factory.Disposed);
 			}
 		}
 
@@ -95,6 +120,9 @@ namespace EmailSignatures.Tests
 					e = await Assert.ThrowsAsync<WebApiClientException>(() => client.PostAsync("a", 1, None));
 					Assert.Equal((HttpStatusCode.InternalServerError, "Internal Server Error"), (e.StatusCode, e.Message));
 				}
+
+				// A client built from the address alone reports failures too.
+				await Assert.ThrowsAsync<WebApiClientException>(() => new EchoClient(listener.Url).GetAsync<Echo>("a", None));
 			}
 		}
 

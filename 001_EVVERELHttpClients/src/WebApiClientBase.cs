@@ -17,14 +17,11 @@ namespace EVVEREL.Http.Clients
         public IHttpClientHandleFactory HttpClientHandleFactory { get; set; }
         public IHttpClientErrorHandler HttpErrorHandler { get; set; }
 
-        /// <summary>
-        /// This constructor leaves HttpErrorHandler null, so failed responses are silently ignored
-        /// unless a handler is assigned later.
-        /// </summary>
         public WebApiClientBase(string strWebApiBaseUrl)
         {
             m_strWebApiBaseUrl = strWebApiBaseUrl;
             HttpClientHandleFactory = new HttpClientHandleFactory(new HttpClientHandleFactoryConfig());
+            HttpErrorHandler = new HttpErrorHandler();
         }
 
         public WebApiClientBase(string strWebApiBaseUrl, HttpClientHandleFactoryConfig config, IHttpClientErrorHandler errorHandler = null)
@@ -61,8 +58,8 @@ namespace EVVEREL.Http.Clients
                     return await response.Content.ReadAsAsync<T>(cancellationToken);
 
                 // Reached only when the status is not successful; with a throwing handler the
-                // default return is never hit, but with a null handler callers get default(T)
-                // instead of an error.
+                // default return is never hit, but with HttpErrorHandler set to null callers get
+                // default(T) instead of an error.
                 await HandleError(response);
                 return default;
             }
@@ -70,23 +67,36 @@ namespace EVVEREL.Http.Clients
 
         /// <summary>
         /// On success the handle and response are not disposed here; the caller owns them through
-        /// the returned StreamResponse and must dispose it.
+        /// the returned StreamResponse and must dispose it. On failure both are disposed here.
         /// </summary>
         public async Task<StreamResponse> GetStreamAsync(string strUrl, CancellationToken cancellationToken)
         {
             IHttpClientHandle clientHolder = await HttpClientHandleFactory.CreateHttpClient(m_strWebApiBaseUrl);
-            HttpResponseMessage response = await clientHolder.HttpClient.GetAsync(strUrl, cancellationToken);
-
-            if (response.IsSuccessStatusCode)
+            HttpResponseMessage response = null;
+            StreamResponse sr = null;
+            try
             {
-                Stream s = await response.Content.ReadAsStreamAsync();
-                StreamResponse sr = new StreamResponse(clientHolder, response);
-                return sr;
+                response = await clientHolder.HttpClient.GetAsync(strUrl, cancellationToken);
+
+                if (response.IsSuccessStatusCode)
+                {
+                    Stream s = await response.Content.ReadAsStreamAsync();
+                    sr = new StreamResponse(clientHolder, response);
+                    return sr;
+                }
+
+                // With HttpErrorHandler set to null, null is returned.
+                await HandleError(response);
+                return null;
             }
-            
-            // On failure nothing is disposed here, and with no error handler null is returned.
-            await HandleError(response);
-            return null;
+            finally
+            {
+                if (sr == null)
+                {
+                    response?.Dispose();
+                    clientHolder.Dispose();
+                }
+            }
         }
 
         public async Task PutAsync<T>(string strUrl, T data, CancellationToken cancellationToken)
@@ -197,11 +207,11 @@ namespace EVVEREL.Http.Clients
                     // Sent as a multipart part named "file" with file name "file"; the server must
                     // read that field name.
                     formDataContent.Add(sc, "file", "file");
-                    // This response is not in a using block, unlike the other calls.
-                    HttpResponseMessage response = await clientHolder.HttpClient.PostAsync(strUrl, formDataContent, cancellationToken);
-
-                    if (!response.IsSuccessStatusCode)
-                        await HandleError(response);
+                    using (HttpResponseMessage response = await clientHolder.HttpClient.PostAsync(strUrl, formDataContent, cancellationToken))
+                    {
+                        if (!response.IsSuccessStatusCode)
+                            await HandleError(response);
+                    }
                 }
             }
         }
@@ -214,13 +224,14 @@ namespace EVVEREL.Http.Clients
                 using (StreamContent sc = new StreamContent(stream))
                 {
                     formDataContent.Add(sc, "file", "file");
-                    HttpResponseMessage response = await clientHolder.HttpClient.PostAsync(strUrl, formDataContent, cancellationToken);
+                    using (HttpResponseMessage response = await clientHolder.HttpClient.PostAsync(strUrl, formDataContent, cancellationToken))
+                    {
+                        if (response.IsSuccessStatusCode)
+                            return await response.Content.ReadAsAsync<T>(cancellationToken);
 
-                    if (response.IsSuccessStatusCode)
-                        return await response.Content.ReadAsAsync<T>(cancellationToken);
-
-                    await HandleError(response);
-                    return default;
+                        await HandleError(response);
+                        return default;
+                    }
                 }
             }
         }
