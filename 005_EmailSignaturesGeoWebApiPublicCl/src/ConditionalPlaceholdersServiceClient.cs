@@ -10,7 +10,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
 {
     /// <summary>
     /// Manages conditional placeholder files of the current user, addressed by file name in the URL
-    /// path.
+    /// path; the name is escaped as one path segment.
     /// </summary>
     public class ConditionalPlaceholdersServiceClient : WebApiClientBase, IConditionalPlaceholdersServiceClient
     {
@@ -27,13 +27,13 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
 
         public async Task<StreamResponse> ReadAsync(string strFileName, CancellationToken cancellationToken)
         {
-            var response = await GetStreamAsync($"api/ConditionalPlaceholders/User/Placeholders/{strFileName}", cancellationToken);
+            var response = await GetStreamAsync($"api/ConditionalPlaceholders/User/Placeholders/{Uri.EscapeDataString(strFileName)}", cancellationToken);
             return response;
         }
 
         public async Task UploadAsync(string strFileName, Stream stream, CancellationToken cancellationToken)
         {
-            await PostStreamAsync($"api/ConditionalPlaceholders/User/Placeholders/{strFileName}", stream, cancellationToken);
+            await PostStreamAsync($"api/ConditionalPlaceholders/User/Placeholders/{Uri.EscapeDataString(strFileName)}", stream, cancellationToken);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
 
         public async Task RemoveAsync(string strFileName, CancellationToken cancellationToken)
         {
-            await DeleteAsync($"api/ConditionalPlaceholders/User/Placeholders/{strFileName}", cancellationToken);
+            await DeleteAsync($"api/ConditionalPlaceholders/User/Placeholders/{Uri.EscapeDataString(strFileName)}", cancellationToken);
         }
     }
 }
