@@ -20,7 +20,6 @@ namespace EmailSignatures.Tests
 			public EchoClient(string strUrl) : base(strUrl) {}
 			public EchoClient(string strUrl, HttpClientHandleFactoryConfig config) : base(strUrl, config) {}
 			public EchoClient(string strUrl, IHttpClientHandleFactory factory) : base(strUrl, factory) {}
-			public EchoClient(string strUrl, string strFunctionKey) : base(strUrl, new HttpClientHandleFactoryAzureFunctions(strFunctionKey)) {}
 		}
 
 		private class FunctionsClient : WebApiClientBaseAzureFunctions
@@ -151,7 +150,7 @@ namespace EmailSignatures.Tests
 				Assert.Equal(("fkey", null), (echo.FunctionKey, echo.Authorization));
 			}
 			Assert.Throws<ArgumentException>(() => new FunctionsClient("http://127.0.0.1/", ""));
-			await Assert.ThrowsAsync<ArgumentNullException>(() => new EchoClient(null, "fkey").GetAsync("a", None));
+			await Assert.ThrowsAsync<ArgumentNullException>(() => new EchoClient(null, new HttpClientHandleFactoryAzureFunctions("fkey")).GetAsync("a", None));
 		}
 
 		[Fact]
