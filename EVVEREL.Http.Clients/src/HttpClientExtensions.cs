@@ -28,31 +28,29 @@ namespace EVVEREL.Http.Clients
             // Serialized with default JsonMediaTypeFormatter settings, so PATCH offers no
             // TypeNameHandling overload.
             HttpContent content = new ObjectContent<T>(value, new JsonMediaTypeFormatter());
-            HttpResponseMessage response = await client.PatchAsync(requestUri, content, cancellationToken).ConfigureAwait(false);
-
-            return response;
+            return await client.PatchAsync(requestUri, content, cancellationToken).ConfigureAwait(false);
         }
 
         public static Task<HttpResponseMessage> PutAsJsonAsync<T>(this HttpClient client, string requestUri, T value, TypeNameHandling typeNameHandling, CancellationToken cancellationToken)
         {
             // A new formatter is created per call so the TypeNameHandling setting never leaks to
             // other requests.
-            JsonMediaTypeFormatter formater = new JsonMediaTypeFormatter()
+            JsonMediaTypeFormatter formatter = new JsonMediaTypeFormatter()
             {
                 SerializerSettings = new JsonSerializerSettings { TypeNameHandling = typeNameHandling }
             };
 
-            return client.PutAsync(requestUri, value, formater, cancellationToken);
+            return client.PutAsync(requestUri, value, formatter, cancellationToken);
         }
 
         public static Task<HttpResponseMessage> PostAsJsonAsync<T>(this HttpClient client, string requestUri, T value, TypeNameHandling typeNameHandling, CancellationToken cancellationToken)
         {
-            JsonMediaTypeFormatter formater = new JsonMediaTypeFormatter()
+            JsonMediaTypeFormatter formatter = new JsonMediaTypeFormatter()
             {
                 SerializerSettings = new JsonSerializerSettings { TypeNameHandling = typeNameHandling }
             };
 
-            return client.PostAsync(requestUri, value, formater, cancellationToken);
+            return client.PostAsync(requestUri, value, formatter, cancellationToken);
         }
     }
 }

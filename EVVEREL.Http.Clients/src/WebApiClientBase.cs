@@ -80,7 +80,7 @@ namespace EVVEREL.Http.Clients
 
                 if (response.IsSuccessStatusCode)
                 {
-                    Stream s = await response.Content.ReadAsStreamAsync();
+                    await response.Content.ReadAsStreamAsync();
                     sr = new StreamResponse(clientHolder, response);
                     return sr;
                 }

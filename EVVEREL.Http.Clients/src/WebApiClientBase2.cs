@@ -80,8 +80,7 @@ namespace EVVEREL.Http.Clients
                     // ReadAsAsync picks a formatter from the reply's Content-Type. It throws if
                     // none matches, for example on a text/html body. An empty body yields
                     // default(T).
-                    var ret = await response.Content.ReadAsAsync<T>( cancellationToken );
-                    return ret;
+                    return await response.Content.ReadAsAsync<T>( cancellationToken );
                 }
                 else
                 {
@@ -128,8 +127,7 @@ namespace EVVEREL.Http.Clients
             {
                 if( response.IsSuccessStatusCode )
                 {
-                    var ret = await response.Content.ReadAsAsync<TResult>( cancellationToken );
-                    return ret;
+                    return await response.Content.ReadAsAsync<TResult>( cancellationToken );
                 }
                 else
                 {
@@ -168,8 +166,7 @@ namespace EVVEREL.Http.Clients
             {
                 if( response.IsSuccessStatusCode )
                 {
-                    var ret = await response.Content.ReadAsAsync<TResult>( cancellationToken );
-                    return ret;
+                    return await response.Content.ReadAsAsync<TResult>( cancellationToken );
                 }
                 else
                 {
@@ -207,8 +204,7 @@ namespace EVVEREL.Http.Clients
             {
                 if( response.IsSuccessStatusCode )
                 {
-                    var ret = await response.Content.ReadAsAsync<TResult>( cancellationToken );
-                    return ret;
+                    return await response.Content.ReadAsAsync<TResult>( cancellationToken );
                 }
                 else
                 {
@@ -245,8 +241,7 @@ namespace EVVEREL.Http.Clients
             {
                 if( response.IsSuccessStatusCode )
                 {
-                    var ret = await response.Content.ReadAsAsync<TResult>( cancellationToken );
-                    return ret;
+                    return await response.Content.ReadAsAsync<TResult>( cancellationToken );
                 }
                 else
                 {
@@ -285,8 +280,7 @@ namespace EVVEREL.Http.Clients
             {
                 if( response.IsSuccessStatusCode )
                 {
-                    var ret = await response.Content.ReadAsAsync<TResult>( cancellationToken );
-                    return ret;
+                    return await response.Content.ReadAsAsync<TResult>( cancellationToken );
                 }
                 else
                 {

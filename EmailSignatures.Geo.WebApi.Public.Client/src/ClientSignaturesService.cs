@@ -22,8 +22,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
         {
             // A null hash yields an empty "hash=" parameter; the value is interpolated without URL
             // escaping.
-            var response = await GetAsync<ClientSignaturesListResponse>($"api/ClientSignatures?hash={strHash}", ct);
-            return response;
+            return await GetAsync<ClientSignaturesListResponse>($"api/ClientSignatures?hash={strHash}", ct);
         }        
     }
 }

@@ -20,14 +20,12 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
 
         public async Task<IEnumerable<string>> GetAllTemplatesNamesAsync(CancellationToken cancellationToken)
         {
-            var response = await GetAsync<IEnumerable<string>>($"api/TemplatesLibrary2/User/Templates", cancellationToken);
-            return response;
+            return await GetAsync<IEnumerable<string>>("api/TemplatesLibrary2/User/Templates", cancellationToken);
         }
 
         public async Task<IEnumerable<string>> GetTemplateFilesAsync(string strTemplate, CancellationToken cancellationToken)
         {
-            var response = await GetAsync<IEnumerable<string>>($"api/TemplatesLibrary2/User/Templates/{strTemplate}", cancellationToken);
-            return response;
+            return await GetAsync<IEnumerable<string>>($"api/TemplatesLibrary2/User/Templates/{strTemplate}", cancellationToken);
         }
 
         /// <summary>
@@ -36,8 +34,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
         /// </summary>
         public async Task<StreamResponse> ReadFileAsync(string strTemplate, string strFile, CancellationToken cancellationToken)
         {
-            var response = await GetStreamAsync($"api/TemplatesLibrary2/User/Templates/{strTemplate}/{strFile}", cancellationToken);
-            return response;
+            return await GetStreamAsync($"api/TemplatesLibrary2/User/Templates/{strTemplate}/{strFile}", cancellationToken);
         }
 
         /// <summary>

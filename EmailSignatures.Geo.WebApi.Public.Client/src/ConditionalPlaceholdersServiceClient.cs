@@ -21,14 +21,12 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
 
         public async Task<IEnumerable<string>> EnumNamesAsync(CancellationToken cancellationToken)
         {
-            var response = await GetAsync<IEnumerable<string>>($"api/ConditionalPlaceholders/User/Placeholders", cancellationToken);
-            return response;
+            return await GetAsync<IEnumerable<string>>("api/ConditionalPlaceholders/User/Placeholders", cancellationToken);
         }
 
         public async Task<StreamResponse> ReadAsync(string strFileName, CancellationToken cancellationToken)
         {
-            var response = await GetStreamAsync($"api/ConditionalPlaceholders/User/Placeholders/{Uri.EscapeDataString(strFileName)}", cancellationToken);
-            return response;
+            return await GetStreamAsync($"api/ConditionalPlaceholders/User/Placeholders/{Uri.EscapeDataString(strFileName)}", cancellationToken);
         }
 
         public async Task UploadAsync(string strFileName, Stream stream, CancellationToken cancellationToken)

@@ -20,8 +20,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
         {
             // TypeNameHandling.All embeds .NET type names in the JSON so polymorphic filter parts
             // keep their concrete types.
-            var result = PostAsync<bool, EvaluateUserFilterRequest>("api/FiltersEvaluator/User/Evaluate", request, TypeNameHandling.All, ct);
-            return result;
+            return PostAsync<bool, EvaluateUserFilterRequest>("api/FiltersEvaluator/User/Evaluate", request, TypeNameHandling.All, ct);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
                 url += "?searchKey=" + System.Uri.EscapeDataString(strSearchKey);
             }
 
-            List<AzureGroupModel> response = await GetAsync<List<AzureGroupModel>>(url, cancellationToken);
-            return response;
+            return await GetAsync<List<AzureGroupModel>>(url, cancellationToken);
         }
     }
 }

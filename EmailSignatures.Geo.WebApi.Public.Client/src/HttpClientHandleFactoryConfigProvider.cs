@@ -13,7 +13,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
         {
             // Server certificates must be valid and their subject must match one of these domain
             // suffixes or names; requests carry a Graph access token from the provider.
-            var result = new HttpClientHandleFactoryConfig()
+            return new HttpClientHandleFactoryConfig()
             {
                 AcceptedCertificateSubjects = new[]
                 {
@@ -30,8 +30,6 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
                 CheckIfCertificateIsValid = true,
                 FuncTokenProvider = () => Task.FromResult(tokenProvider.GetAccessTokenForGraph()),
             };
-
-            return result;
         }
     }
 }

@@ -85,8 +85,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
             // query string.
             strLastServerRulesHash = WebUtility.UrlEncode(strLastServerRulesHash);
             strLastClientRulesHash = WebUtility.UrlEncode(strLastClientRulesHash);
-            var transaction = await PostAsync<RulesTransactionModel, object>($"api/Rules/InitUpload?serverRulesHash={strLastServerRulesHash}&clientRulesHash={strLastClientRulesHash}", null, cancellationToken);
-            return transaction;
+            return await PostAsync<RulesTransactionModel, object>($"api/Rules/InitUpload?serverRulesHash={strLastServerRulesHash}&clientRulesHash={strLastClientRulesHash}", null, cancellationToken);
         }
 
         /// <summary>
@@ -137,10 +136,8 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
                 strHash = Convert.ToBase64String(hash);
             }
 
-            // Blocks are at most 2097152 bytes (2 MiB); a 5 MiB payload becomes three blocks of 2,
-            // 2 and 1 MiB.
-            var blocks = PayloadBlockModel.CreateBlocks(rgSerialized, 2097152);
-            return blocks;
+            // Blocks are at most 2 MiB; a 5 MiB payload becomes three blocks of 2, 2 and 1 MiB.
+            return PayloadBlockModel.CreateBlocks(rgSerialized, 2 * 1024 * 1024);
         }
 
         /// <summary>

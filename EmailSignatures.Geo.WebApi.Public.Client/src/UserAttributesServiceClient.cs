@@ -22,7 +22,7 @@ namespace EmailSignatures.Geo.WebApi.Public.Client
         /// </summary>
         public Task WriteAttibutesAsync(IEnumerable<UserAttributesModel> attributes, CancellationToken cancellationToken)
         {
-            return PostAsync($"api/UserAttributes/", attributes, cancellationToken);
+            return PostAsync("api/UserAttributes/", attributes, cancellationToken);
         }
     }
 }
