@@ -6,7 +6,7 @@ namespace EmailSignatures.Common
     /// Text search location.
     /// </summary>
     [Flags]
-    public enum EnumTextSearchLocation : int { locationSubject = (1), locationBody = (2) };
+    public enum EnumTextSearchLocation : int { locationSubject = 1, locationBody = 2 };
 
     /// <summary>
     /// The types of recipients.
