@@ -80,7 +80,6 @@ namespace EVVEREL.Http.Clients
 
                 if (response.IsSuccessStatusCode)
                 {
-                    await response.Content.ReadAsStreamAsync();
                     sr = new StreamResponse(clientHolder, response);
                     return sr;
                 }
